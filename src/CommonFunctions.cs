@@ -1,12 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Advertisements;
-using UnityEngine.UI;
 using ChartboostSDK;
 using VoxelBusters.NativePlugins;
 using VoxelBusters.Utility;
-using VoxelBusters.AssetStoreProductUtility.Internal;
-using VoxelBusters.NativePlugins.UserInterface;
 using GoogleMobileAds.Api;
 using System;
 
