@@ -375,19 +375,17 @@ public class CommonFunctions : MonoBehaviour
     public static void savePlayerData()
     {
         // save the cars data
-        for (int i=0;i<totalPlayerCars-1;i++)
+        for (int i=0;i<totalPlayerCars;i++)
         {
-            // The loop bound of totalPlayerCars-1 covers indices 0 to 8, so car 09's locked flag
-            // is not saved here.
+            // Covers indices 0 to 9, so every car's locked flag is saved here.
             PlayerPrefs.SetString("playercar0"+i.ToString()+"locked",gameDictionary["playercar0"+i.ToString()+"locked"]);
 
         }
 
         // save the level Data
-        for (int i=1;i<totalLevels;i++)
+        for (int i=1;i<=totalLevels;i++)
         {
-            // Starting at 1 and stopping below totalLevels covers levels 1 to 15, so level16's
-            // flag is not saved here.
+            // Starting at 1 and stopping at totalLevels covers levels 1 to 16.
             PlayerPrefs.SetString("level"+i.ToString()+"_locked",gameDictionary["level"+i.ToString()+"_locked"]);
 
         }
@@ -396,10 +394,10 @@ public class CommonFunctions : MonoBehaviour
     public static void getPlayerData()
     {
         // get the playercars data
-        for (int i=0;i<totalPlayerCars-1;i++)
+        for (int i=0;i<totalPlayerCars;i++)
         {
             // Each locked flag is replaced with the stored PlayerPrefs value. A key never saved
-            // comes back as an empty string, which is neither "yes" nor "no". The same 0 to 8
+            // comes back as an empty string, which is neither "yes" nor "no". The same 0 to 9
             // range as savePlayerData applies.
             gameDictionary.Remove ("playercar0" + i.ToString () + "locked");
             gameDictionary.Add ("playercar0" + i.ToString () + "locked", PlayerPrefs.GetString ("playercar0" + i.ToString () + "locked"));
@@ -407,9 +405,9 @@ public class CommonFunctions : MonoBehaviour
         }
         // get the level Data
 
-        for (int i=1;i<totalLevels;i++)
+        for (int i=1;i<=totalLevels;i++)
         {
-            // Levels 1 to 15 only, matching savePlayerData.
+            // Levels 1 to 16, matching savePlayerData.
             gameDictionary.Remove ("level" + i.ToString () + "_locked");
             gameDictionary.Add ("level" + i.ToString () + "_locked", PlayerPrefs.GetString ("level" + i.ToString () + "_locked"));
 
