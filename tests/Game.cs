@@ -13,6 +13,7 @@ using Xunit;
 /// <summary>Runs the example host in this process, as a new run of the program would start.</summary>
 public abstract class Game : IDisposable
 {
+    protected const string ToCars = "load levelselection\nwait 2\ntap level1\nwait 1";
     protected readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
     readonly StringWriter output = new StringWriter();
     readonly TextWriter console = Console.Out;
@@ -49,12 +50,28 @@ public abstract class Game : IDisposable
     /// <summary>Runs the commands, one a line, and returns what they printed.</summary>
     protected string Run(string commands)
     {
-        int from = output.GetStringBuilder().Length;
-        foreach (string line in commands.Split('\n'))
+        return Logged(() =>
         {
-            Program.Command(line);
-        }
+            foreach (string line in commands.Split('\n'))
+            {
+                Program.Command(line);
+            }
+        });
+    }
+
+    /// <summary>What the action printed.</summary>
+    protected string Logged(Action action)
+    {
+        int from = output.GetStringBuilder().Length;
+        action();
         return output.ToString().Substring(from);
+    }
+
+    /// <summary>Moves the finish line to just ahead of the player's car, and runs a second.</summary>
+    protected string CrossTheFinish()
+    {
+        At("finishline").position = At("playercar").position + new Vector3(0, 0.5f, -5);
+        return Run("wait 1");
     }
 
     protected static Transform At(string path)

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>Jobs 10-14: the race on level1 (the city) with playercar00 (top speed 100), unless a test says otherwise.</summary>
 public class RaceTests : Game
 {
-    const string ToRace = "load levelselection\nwait 2\ntap level1\nwait 1\ntap playercar00";
+    const string ToRace = ToCars + "\ntap playercar00";
 
     static Transform Car
     {
@@ -252,9 +252,7 @@ public class RaceTests : Game
         Reached(16);
         Start();
         Run("load levelselection\nwait 2\ntap level16\nwait 1\ntap playercar00\nwait 8");
-        At("finishline").position = Car.position + new Vector3(0, 0.5f, -5);
-
-        Run("wait 1");
+        CrossTheFinish();
 
         Assert.True(carscript.isLevelCleared);
         Assert.Equal("level16", PlayerPrefs.GetString("currentUnlockedLevel"));

@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>Jobs 1-9: the splash, level selection, car selection and the way to the race.</summary>
 public class SelectionTests : Game
 {
-    const string ToCars = "load levelselection\nwait 2\ntap level1\nwait 1";
-
     [Fact]
     public void SplashFadesInOverThreeSecondsThenTheMainMenuLoads()
     {
