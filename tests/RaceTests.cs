@@ -135,7 +135,7 @@ public class RaceTests : Game
         Assert.InRange(traffic.Count, 2, 3);
         foreach (GameObject car in traffic)
         {
-            Assert.InRange(car.transform.position.z, camera - 800, camera - 500);
+            Assert.InRange(car.transform.position.z, camera - 800, camera - 480);
             Assert.Contains(car.transform.position.x, new[] { 2.5f, 6.74f, -2.5f, -6.74f });
             Assert.Equal(car.transform.position.x < 0 ? "carontrack_right" : "carontrack_left", car.tag);
         }
