@@ -19,8 +19,6 @@ namespace UnityEngine
         public static RuntimePlatform platform;
         public static NetworkReachability internetReachability;
 
-        public static string loadedLevelName { get; internal set; }
-
         /// <summary>Loads the scene at the end of the frame.</summary>
         public static void LoadLevel(string name)
         {
