@@ -77,7 +77,7 @@ public class AdsTests : Game
     {
         Reached(1, "TotalScore=500");
         Start("--platform", platform);
-        Run("load levelselection\nwait 2\ntap level1\nwait 1\ntap playercar00\nwait 8");
+        Run(ToCars + "\ntap playercar00\nwait 8");
         string log = CrossTheFinish();
 
         Assert.True(carscript.isLevelCleared);

@@ -26,7 +26,7 @@ public abstract class Game : IDisposable
     /// <summary>The scripts' and the ad stand-ins' static fields as the process began.</summary>
     static readonly (FieldInfo field, object value)[] statics = typeof(carscript).Assembly.GetTypes().Append(typeof(Chartboost)).Append(typeof(Advertisement))
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).Where(f => !f.IsLiteral && !f.IsInitOnly)
-        .Select(f => (f, f.GetValue(null) is Dictionary<string, string> d ? new Dictionary<string, string>(d) : f.GetValue(null))).ToArray();
+        .Select(f => (f, f.GetValue(null))).ToArray();
 
     /// <summary>A new run of the program: static state as at a process start, then the host's start.</summary>
     protected void Start(params string[] args)

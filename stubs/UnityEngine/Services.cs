@@ -80,9 +80,9 @@ namespace UnityEngine
             values.Clear();
             if (File.Exists(path))
             {
-                foreach (string line in File.ReadAllLines(path).Where(l => l.Contains('=')))
+                foreach (string[] pair in File.ReadAllLines(path).Select(line => line.Split('=', 2)).Where(pair => pair.Length == 2))
                 {
-                    values[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                    values[pair[0]] = pair[1];
                 }
             }
         }
