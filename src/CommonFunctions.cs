@@ -562,8 +562,9 @@ public class CommonFunctions : MonoBehaviour
         }
     }
     public static void hideBannerAds () {
-        // This call is not platform-guarded, so it throws where the banner was never created.
-        bannerView.Hide ();
+        if (Application.platform == RuntimePlatform.IPhonePlayer) {
+            bannerView.Hide ();
+        }
     }
     public static void LoadBannerAd () {
         Debug.Log ("Banner ADS");
@@ -614,9 +615,9 @@ public class CommonFunctions : MonoBehaviour
             options.resultCallback = result => { Debug.Log (result.ToString ()); };
             Advertisement.Show (null, options);
         } else {
-            // Availability is checked at MainMenu but the video is shown and cached at Default;
-            // when none is available, the video is only cached and nothing shows this call.
-            if (Chartboost.hasRewardedVideo (CBLocation.MainMenu)) {
+            // Availability is checked where the video is shown and cached, at Default; when none
+            // is available, the video is only cached and nothing shows this call.
+            if (Chartboost.hasRewardedVideo (CBLocation.Default)) {
                 Chartboost.showRewardedVideo (CBLocation.Default);
             } else {
                 Chartboost.cacheRewardedVideo (CBLocation.Default);
@@ -625,10 +626,11 @@ public class CommonFunctions : MonoBehaviour
     }
 
     /// <summary>
-    /// Replaces the interstitial reference each time; the previous one is not destroyed.
+    /// Replaces the interstitial each time, destroying the previous one.
     /// </summary>
     public static void LoadFullScreenAd () {
         Debug.Log ("Load Full Screen ADS");
+        if (interstitial != null) interstitial.Destroy ();
 
         // Create an interstitial.
         interstitial = new InterstitialAd (AdMobInterstitialId);
@@ -795,7 +797,7 @@ public class CommonFunctions : MonoBehaviour
             else
             {
                 Debug.Log ("Request to report progress of achievement with GID= {0} failed. = " + _achievementGID  );
-                Debug.Log ("Error= {0}. = " + _progress );
+                Debug.Log ("Error= {0}. = " + _error.GetPrintableString () );
             }
 
 

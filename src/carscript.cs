@@ -337,8 +337,8 @@ public class carscript : MonoBehaviour
   textSpeed.text = Mathf.Floor(carInitialSpeed*2).ToString();
   textPoints.text = collectedPoints.ToString();
   // The clock runs at half real speed, so a level time of 60 lasts 120 real seconds; a time pickup
-  // of +5 adds 10 real seconds.
-  LevelTime-=Time.deltaTime/2;
+  // of +5 adds 10 real seconds. OnGUI runs for several events a frame, so only the repaint counts.
+  if(Event.current.type == EventType.Repaint) LevelTime-=Time.deltaTime/2;
   // This fires on every OnGUI call while under 11, so the punch and the timeout sound queued
   // through "playtimeout" are retriggered repeatedly.
   if(LevelTime<11 && LevelTime>1)

@@ -28,6 +28,8 @@ public class carselection : MonoBehaviour
 	
 	void OnDisable()
 	{
+		// Both subscriptions go, the one from OnEnable and the one from Start.
+		ChartboostSDK.Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 		ChartboostSDK.Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 	}
 	
@@ -46,7 +48,7 @@ public class carselection : MonoBehaviour
 		ChartboostSDK.Chartboost.cacheRewardedVideo(ChartboostSDK.CBLocation.Default);
 		// OnEnable has already subscribed this handler, so this adds it a second time and each
 		// completed video calls didCompleteRewardedVideo twice; AddCash's cashAdded flag lets only
-		// the first call credit points.
+		// the first call credit points, and showVideoAd clears it for the next video.
 		ChartboostSDK.Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
 		CommonFunctions.getPlayerData();
 
@@ -158,7 +160,8 @@ public class carselection : MonoBehaviour
 		// material on release.
 		if(btnName == "btnok" || btnName == "btncancel" || btnName == "messageok" || btnName == "btnFreePoints1")
 		{
-			CommonFunctions.PlaySound(auBtnClick);
+			// The click sounds here only while a dialog is up; otherwise it sounds below.
+			if(isDisabled) CommonFunctions.PlaySound(auBtnClick);
 			source.TouchCollider.GetComponent<Renderer>().material = Resources.Load("mats/CastleDracusteinLight")as Material;
 		}
 		// While a purchase window or message is up, only the dialog buttons above react; this
@@ -329,7 +332,7 @@ public class carselection : MonoBehaviour
 	
 	void showVideoAd()
 	{
-		
+		cashAdded = false;
 		if(UnityEngine.Advertisements.Advertisement.IsReady())
 		{
 			
@@ -484,8 +487,8 @@ public class carselection : MonoBehaviour
 	
 	public void AddCash(int rewAmount)
 	{
-		// cashAdded is never reset, so only the first reward credited while this screen instance
-		// exists adds points; later rewards are ignored until the scene reloads.
+		// cashAdded is cleared by showVideoAd, so each video credits points once, even when its
+		// reward arrives twice.
 		if(!cashAdded)
 		{
 			cashAdded = true;

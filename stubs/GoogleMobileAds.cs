@@ -50,6 +50,11 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("[AdMob] Show " + ad);
         }
+
+        public void Destroy()
+        {
+            Debug.Log("[AdMob] Destroy " + ad);
+        }
     }
 
     public class BannerView : AdView

@@ -34,6 +34,7 @@ public class AdsTests : Game
         {
             CommonFunctions.initAds();
             CommonFunctions.showBannerAds();
+            CommonFunctions.hideBannerAds();
             CommonFunctions.showTurnAds();
         }));
     }
@@ -48,7 +49,7 @@ public class AdsTests : Game
         string third = Run("wait 1\ntap buttonback\nwait 2\ntap level1");
 
         Assert.Contains("[Chartboost] showInterstitial Default\nLoad Full Screen ADS\n[AdMob] LoadAd interstitial", first);
-        Assert.Contains("[Chartboost] cacheInterstitial Default\nLoad Full Screen ADS\n[AdMob] LoadAd interstitial", second);
+        Assert.Contains("[Chartboost] cacheInterstitial Default\nLoad Full Screen ADS\n[AdMob] Destroy interstitial YOUR_ADMOB_INTERSTITIAL_ID\n[AdMob] LoadAd interstitial", second);
         Assert.DoesNotContain("showInterstitial", second);
         Assert.Contains("[Chartboost] showInterstitial Default", third);
     }
@@ -64,7 +65,7 @@ public class AdsTests : Game
         Assert.DoesNotContain("Chartboost", unity);
 
         Advertisement.ready = false;
-        Assert.Contains("[Chartboost] hasRewardedVideo MainMenu: False\n[Chartboost] cacheRewardedVideo Default", Logged(CommonFunctions.showVideoAd));
+        Assert.Contains("[Chartboost] hasRewardedVideo Default: False\n[Chartboost] cacheRewardedVideo Default", Logged(CommonFunctions.showVideoAd));
 
         Chartboost.videoReward = 100;
         Assert.Contains("[Chartboost] showRewardedVideo Default", Logged(CommonFunctions.showVideoAd));

@@ -217,7 +217,7 @@ public class SelectionTests : Game
     }
 
     [Fact]
-    public void AFinishedUnityAdsVideoPaysAThousandOncePerVisitAndASkippedOneNothing()
+    public void EachFinishedUnityAdsVideoPaysAThousandAndASkippedOneNothing()
     {
         Start();
         Run(ToCars);
@@ -229,21 +229,21 @@ public class SelectionTests : Game
         Advertisement.result = ShowResult.Finished;
         Run("tap btnFreePoints1\nwait 1\ntap btnFreePoints2\nwait 1");
 
-        Assert.Equal("1000", Text("totalpoints"));
-        Assert.Equal(1000, PlayerPrefs.GetInt("TotalScore"));
+        Assert.Equal("2000", Text("totalpoints"));
+        Assert.Equal(2000, PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]
-    public void AFinishedChartboostVideoPaysItsRewardOncePerVisit()
+    public void EachFinishedChartboostVideoPaysItsRewardOnceAndAScreenLeftPaysNothing()
     {
         Start();
-        Run(ToCars);
+        Run(ToCars + "\ntap buttonback\nwait 2\ntap level1\nwait 1");
         Chartboost.videoReward = 500;
 
-        Run("tap btnFreePoints1\nwait 1\ntap btnFreePoints1\nwait 1");
+        Run("tap btnFreePoints1\nwait 1");
         Assert.Equal("500", Text("totalpoints"));
 
-        Run("tap buttonback\nwait 2\ntap level1\nwait 1\ntap btnFreePoints1\nwait 1");
+        Run("tap btnFreePoints1\nwait 1");
         Assert.Equal("1000", Text("totalpoints"));
     }
 

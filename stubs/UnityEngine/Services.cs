@@ -138,6 +138,15 @@ namespace UnityEngine
         }
     }
 
+    public enum EventType { Layout, Repaint }
+
+    /// <summary>The GUI event that OnGUI is handling: each frame a layout, then a repaint.</summary>
+    public class Event
+    {
+        public static Event current;
+        public EventType type;
+    }
+
     public static class GUI
     {
         /// <summary>Nothing is drawn, so nothing is pressed.</summary>
