@@ -784,9 +784,8 @@ public class CommonFunctions : MonoBehaviour
     {
         // get number of steps to complete achievements
         int completinglevel = NPBinding.GameServices.GetNoOfStepsForCompletingAchievement (_achievementGID);
-        // completinglevel and completlevel are not used; progress is always reported as 100, which
-        // completes the achievement in one call.
-        int completlevel = 100;
+        // completinglevel is not used; progress is always reported as 100, which completes the
+        // achievement in one call.
         double _progress=100;
         NPBinding.GameServices.ReportProgressWithGlobalID (_achievementGID, _progress,(_status, _error)=>{
 

@@ -372,12 +372,11 @@ public class carscript : MonoBehaviour
  }
  void OnTriggerEnter(Collider collision)
  {
-  Transform collidedObj=((Collider)collision).gameObject.transform;
-  string collidedObjTag = ((Collider)collision).gameObject.tag;
+  Transform collidedObj=collision.gameObject.transform;
+  string collidedObjTag = collision.gameObject.tag;
   // A crash is ignored while blinking, giving two seconds of grace after each hit.
   if(collidedObjTag.Contains("carontrack") && !isBlinking)
   {
-   GameObject carBump;
    float RotateDegree = 0.0f;
    CommonFunctions.PlaySound(auCarCrash);
    // Other traffic is turned to face away depending on its side and then pushed 20 units forward
@@ -394,7 +393,7 @@ public class carscript : MonoBehaviour
    // A crash drops speed back to the starting value of 20, after which it builds up again in
    // Update.
    carInitialSpeed = 20;
-   carBump = Instantiate(Resources.Load("prefabs/explosions/carcollision"+Random.Range(0,4)),new Vector3(collidedObj.position.x,transform.position.y+2,collidedObj.position.z-4),Quaternion.identity) as GameObject;
+   Instantiate(Resources.Load("prefabs/explosions/carcollision"+Random.Range(0,4)),new Vector3(collidedObj.position.x,transform.position.y+2,collidedObj.position.z-4),Quaternion.identity);
    collidedObj.eulerAngles = new Vector3(0,RotateDegree,0);
    collidedObj.Translate(0,0,20);
    isBlinking = true;
@@ -417,7 +416,7 @@ public class carscript : MonoBehaviour
    {
     points = CommonFunctions.getGameDictionaryData(levelselection.selectedLevel+"_collectible3points");
    }
-   iTween.MoveTo(((Collider)collision).gameObject,iTween.Hash("x",0,"y",20,"z",collidedObj.position.z-20,"time",0.2f,"easetype",iTween.EaseType.linear));
+   iTween.MoveTo(collision.gameObject,iTween.Hash("x",0,"y",20,"z",collidedObj.position.z-20,"time",0.2f,"easetype",iTween.EaseType.linear));
    collectedPoints += int.Parse(points);
    iTween.PunchScale(GameObject.Find("gameplayUI/disp/points"),iTween.Hash("x",1.5f,"y",1.5f,"z",1.5f,"time",1f,"easetype",iTween.EaseType.linear));
   }
@@ -425,7 +424,7 @@ public class carscript : MonoBehaviour
   {
    CommonFunctions.PlaySound(auCollect);
    LevelTime = LevelTime+5;
-   iTween.MoveTo(((Collider)collision).gameObject,iTween.Hash("x",0,"y",20,"z",collidedObj.position.z-20,"time",0.2f,"easetype",iTween.EaseType.linear));
+   iTween.MoveTo(collision.gameObject,iTween.Hash("x",0,"y",20,"z",collidedObj.position.z-20,"time",0.2f,"easetype",iTween.EaseType.linear));
   }
   else if(collidedObjTag == "finishline")
   {

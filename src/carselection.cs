@@ -56,9 +56,7 @@ public class carselection : MonoBehaviour
 		// that animates out. Every browse step keeps carCount equal to currentCar.
 		carCount = prevCar = currentCar = 0;
 		isDisabled = false;
-		TextMesh c = GameObject.Find("totalpoints").GetComponentInChildren(typeof(TextMesh)) as TextMesh;
-		int TotalScore = PlayerPrefs.GetInt("TotalScore");
-		c.text= TotalScore.ToString();
+		GameObject.Find("totalpoints").GetComponentInChildren<TextMesh>().text = PlayerPrefs.GetInt("TotalScore").ToString();
 		foreach(ObserverCollider d in allColliders)
 		{
 			d.TouchDown += new ObserverColliderTouchEventHandler(processButtonsDown);

@@ -252,7 +252,6 @@ public class createtrack : MonoBehaviour
         int nextLane = 0;
         int iCount;
         Quaternion carTrackQuaternion;
-        GameObject trafficjam;
         string tag;
         int noOfCarsToDisplay;
 

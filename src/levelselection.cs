@@ -49,9 +49,7 @@ public class levelselection : MonoBehaviour
         levelLocked = GameObject.Find("lock");
         goMainBg = GameObject.Find("mainbg");
 
-        TextMesh tm = GameObject.Find("totalpoints").GetComponentInChildren<TextMesh>();
-        int tp = PlayerPrefs.GetInt("TotalScore");
-        tm.text = tp.ToString();
+        GameObject.Find("totalpoints").GetComponentInChildren<TextMesh>().text = PlayerPrefs.GetInt("TotalScore").ToString();
         if (Screen.width == 480)
         {
             goMainBg.transform.localScale = new Vector3(2.4f, 1, 1.562125f);
