@@ -7,7 +7,7 @@ public class carscript : MonoBehaviour
  private float  carTurnAngle;
  private float turnAngle;
  public static float carMaxSpeed;
- public static float carInitialSpeed=0;
+ public static float carSpeed=0;
  private Transform carTransform;
  private float biasFraction;
  private float roadBoundary;
@@ -132,7 +132,7 @@ public class carscript : MonoBehaviour
    break;
   }
   // The static speed fields carry over between scenes, so they are reset here for each run.
-  carInitialSpeed = 20;
+  carSpeed = 20;
   carTransform = gameObject.transform;
   if(carselection.selectedEnv == "snow")
   {
@@ -208,12 +208,12 @@ public class carscript : MonoBehaviour
   }
   // Speed climbs by speedBooster once per rendered frame, not per second, and is clamped at
   // carMaxSpeed.
-  if(carInitialSpeed <= carMaxSpeed)
+  if(carSpeed <= carMaxSpeed)
   {
-   carInitialSpeed += speedBooster;
-   if(carInitialSpeed >= carMaxSpeed)
+   carSpeed += speedBooster;
+   if(carSpeed >= carMaxSpeed)
    {
-    carInitialSpeed = carMaxSpeed; 
+    carSpeed = carMaxSpeed; 
    }
   }
   // Outside the road limits steering is cut to 10 degrees so the car cannot swing further off the
@@ -309,7 +309,7 @@ public class carscript : MonoBehaviour
   }
   // Forward motion is along negative z, scaled by deltaTime so the distance covered does not
   // depend on the physics step rate.
-  translation = Time.deltaTime * carInitialSpeed;
+  translation = Time.deltaTime * carSpeed;
   carTransform.Translate(0, 0, -translation);
   //to move snow
   if(carselection.selectedEnv == "snow" || carselection.selectedEnv == "jungle")
@@ -334,7 +334,7 @@ public class carscript : MonoBehaviour
   {
    textTime.text = Mathf.Floor(LevelTime-(Mathf.Floor(LevelTime/60)*60)).ToString(); 
   }
-  textSpeed.text = Mathf.Floor(carInitialSpeed*2).ToString();
+  textSpeed.text = Mathf.Floor(carSpeed*2).ToString();
   textPoints.text = collectedPoints.ToString();
   // The clock runs at half real speed, so a level time of 60 lasts 120 real seconds; a time pickup
   // of +5 adds 10 real seconds. OnGUI runs for several events a frame, so only the repaint counts.
@@ -392,7 +392,7 @@ public class carscript : MonoBehaviour
    StartCameraShaking();
    // A crash drops speed back to the starting value of 20, after which it builds up again in
    // Update.
-   carInitialSpeed = 20;
+   carSpeed = 20;
    Instantiate(Resources.Load("prefabs/explosions/carcollision"+Random.Range(0,4)),new Vector3(collidedObj.position.x,transform.position.y+2,collidedObj.position.z-4),Quaternion.identity);
    collidedObj.eulerAngles = new Vector3(0,RotateDegree,0);
    collidedObj.Translate(0,0,20);

@@ -261,7 +261,7 @@ public class createtrack : MonoBehaviour
         noOfCarsToDisplay = UnityEngine.Random.Range(trafficVehicleLoopMin, trafficVehicleLoopMax);
         // The whole wave is skipped if it would take the count past 12, while paused, or while the
         // player is below half of top speed.
-        if (totalTrafficVehicles + noOfCarsToDisplay > 12 || gameplayUI.isGamePaused == true || carscript.carInitialSpeed < carscript.carMaxSpeed / 2)
+        if (totalTrafficVehicles + noOfCarsToDisplay > 12 || gameplayUI.isGamePaused == true || carscript.carSpeed < carscript.carMaxSpeed / 2)
             return;
 
 

@@ -172,14 +172,14 @@ public class gameplayUI : MonoBehaviour
             case "speedupright":
                 // Boosts by speedBuster, then clamps. With max 100, speed 95 and boost 10, the
                 // result of 105 is cut back to 100.
-                if (carscript.carInitialSpeed <= carscript.carMaxSpeed)
+                if (carscript.carSpeed <= carscript.carMaxSpeed)
                 {
-                    carscript.carInitialSpeed += speedBuster;
+                    carscript.carSpeed += speedBuster;
                 }
 
-                if (carscript.carInitialSpeed > carscript.carMaxSpeed)
+                if (carscript.carSpeed > carscript.carMaxSpeed)
                 {
-                    carscript.carInitialSpeed = carscript.carMaxSpeed;
+                    carscript.carSpeed = carscript.carMaxSpeed;
                 }
                 break;
 

@@ -62,11 +62,11 @@ public class RaceTests : Game
     {
         Start();
         Run(ToRace + "\nwait 8");
-        Assert.InRange(carscript.carInitialSpeed, 21, 99);
+        Assert.InRange(carscript.carSpeed, 21, 99);
 
         Run("wait 6");
 
-        Assert.Equal(100, carscript.carInitialSpeed);
+        Assert.Equal(100, carscript.carSpeed);
         Assert.Equal("200", Text("gameplayUI/disp/speed"));
         Assert.Equal("0", Text("gameplayUI/disp/points"));
         Assert.InRange(int.Parse(Text("gameplayUI/disp/time")), 52, 55);
@@ -161,7 +161,7 @@ public class RaceTests : Game
 
         Start();
         Run(ToRace + "\nwait 9.98");
-        carscript.carInitialSpeed = 20;
+        carscript.carSpeed = 20;
         Run("wait 0.1");
         Assert.Equal(0, createtrack.totalTrafficVehicles);
 
@@ -181,23 +181,23 @@ public class RaceTests : Game
 
         Run("wait 0.02");
 
-        Assert.InRange(carscript.carInitialSpeed, 20, 20.5);
+        Assert.InRange(carscript.carSpeed, 20, 20.5);
         Assert.Equal(160, other.transform.eulerAngles.y, 3);
         Assert.True(other.transform.position.z < Car.position.z - 15);
         Assert.False(GameObject.Find("playercar").GetComponent<Renderer>().enabled);
         Assert.NotEqual(0, Camera.main.transform.position.x);
 
-        float speed = carscript.carInitialSpeed;
+        float speed = carscript.carSpeed;
         GameObject second = Traffic(1, "carontrack_right");
         Run("wait 0.02");
-        Assert.True(carscript.carInitialSpeed > speed);
+        Assert.True(carscript.carSpeed > speed);
         Assert.Equal(180, second.transform.eulerAngles.y, 3);
 
         Run("wait 2");
         Assert.True(GameObject.Find("playercar").GetComponent<Renderer>().enabled);
         Traffic(2, "carontrack_right");
         Run("wait 0.02");
-        Assert.InRange(carscript.carInitialSpeed, 20, 20.5);
+        Assert.InRange(carscript.carSpeed, 20, 20.5);
     }
 
     [Fact]
@@ -288,13 +288,13 @@ public class RaceTests : Game
     {
         Start();
         Run(ToRace + "\nwait 7");
-        float speed = carscript.carInitialSpeed;
+        float speed = carscript.carSpeed;
 
         Run("tap speedupleft");
-        Assert.Equal(speed + 0.52, carscript.carInitialSpeed, 3);
+        Assert.Equal(speed + 0.52, carscript.carSpeed, 3);
 
         Run("wait 8\ntap speedupright");
-        Assert.Equal(100, carscript.carInitialSpeed);
+        Assert.Equal(100, carscript.carSpeed);
     }
 
     [Fact]
