@@ -517,7 +517,7 @@ public class CommonFunctions : MonoBehaviour
     }
 
     //Mute Sounds
-    public static void PuaseAllSounds(bool isPause){
+    public static void PauseAllSounds(bool isPause){
         // GameObject.Find returns null when no "scenesounds" object is active, and the next call
         // then throws NullReferenceException.
         AudioSource[] audios = GameObject.Find("scenesounds").GetComponentsInChildren<AudioSource>();
@@ -550,7 +550,7 @@ public class CommonFunctions : MonoBehaviour
             Debug.Log ("admob inited -------------");
             LoadBannerAd ();
             LoadFullScreenAd ();
-            InitLeaderBoared ();
+            InitLeaderBoard ();
             Advertisement.Initialize (UnityAdId, false);
         }
     }
@@ -678,7 +678,7 @@ public class CommonFunctions : MonoBehaviour
 
 
     /* leader board */
-    public static void InitLeaderBoared () {
+    public static void InitLeaderBoard () {
         // The metadata count is only logged.
         LeaderboardMetadata[] _leaderboardMetaDataCollection=NPSettings.GameServicesSettings.LeaderboardMetadataCollection;
         int LBCount=_leaderboardMetaDataCollection.Length;

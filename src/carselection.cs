@@ -6,7 +6,7 @@ public class carselection : MonoBehaviour
 	public static string selectedEnv;
 	public GameObject[] cars;
 	int prevCar, currentCar, carCount;
-	TextMesh handlingValu, speedValue, unlockValue;
+	TextMesh handlingValue, speedValue, unlockValue;
 	
 	public ObserverCollider[] allColliders;
 	GameObject carLocked, btnUnlock, goBtns, goMainBg;
@@ -133,11 +133,11 @@ public class carselection : MonoBehaviour
 			
 		}
 
-		handlingValu	= (GameObject.Find(cars[currentCar].name+"/handlingvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
+		handlingValue	= (GameObject.Find(cars[currentCar].name+"/handlingvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		speedValue		= (GameObject.Find(cars[currentCar].name+"/speedvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		unlockValue		= (GameObject.Find(cars[currentCar].name+"/unlockvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		
-		handlingValu.text = CommonFunctions.getGameDictionaryData(cars[currentCar].name+"handling");
+		handlingValue.text = CommonFunctions.getGameDictionaryData(cars[currentCar].name+"handling");
 		// The stored speed is shown doubled, e.g. a stored "45" displays as "90". int.Parse throws
 		// if the entry is not a whole number.
 		speedValue.text = (int.Parse(CommonFunctions.getGameDictionaryData(cars[currentCar].name+"speed"))*2).ToString();
@@ -398,7 +398,7 @@ public class carselection : MonoBehaviour
 		iTween.MoveTo(cars[carNumber], iTween.Hash("x",0, "time", 0.5f, "easetype",iTween.EaseType.easeOutBack, "oncomplete", "AnimationFinished","oncompletetarget",Camera.main.gameObject));
 		iTween.ScaleTo(cars[carNumber], iTween.Hash("x",1,"y",1, "time", 0.5f, "easetype",iTween.EaseType.linear));
 		
-		handlingValu	= (GameObject.Find(carName+"/handlingvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
+		handlingValue	= (GameObject.Find(carName+"/handlingvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		speedValue		= (GameObject.Find(carName+"/speedvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		unlockValue		= (GameObject.Find(cars[currentCar].name+"/unlockvalue")).GetComponentInChildren(typeof(TextMesh)) as TextMesh;
 		// The lock and unlock button come back into view only for cars marked "yes"; prev/next
@@ -410,7 +410,7 @@ public class carselection : MonoBehaviour
 		}
 
 		
-		handlingValu.text = CommonFunctions.getGameDictionaryData(carName+"handling");
+		handlingValue.text = CommonFunctions.getGameDictionaryData(carName+"handling");
 		speedValue.text = (int.Parse(CommonFunctions.getGameDictionaryData(cars[currentCar].name+"speed"))*2).ToString();
 		unlockValue.text = CommonFunctions.getGameDictionaryData(carName+"unlockvalue");
 		

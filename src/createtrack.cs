@@ -14,7 +14,7 @@ public class createtrack : MonoBehaviour
 
     string[] arrTrafficCars;
     float roadBoundary;
-    public static int cntRaodPatch, cntEnvObjects, totalTrafficVehicles;
+    public static int cntRoadPatch, cntEnvObjects, totalTrafficVehicles;
     int addTrafficVehicleInterval, trafficVehicleLoopMin, trafficVehicleLoopMax, addCollectibleInterval;
     int nextCar;
     int Addroad = 1032;
@@ -44,7 +44,7 @@ public class createtrack : MonoBehaviour
     void Start()
     {
         // These counters are static and outlive a scene reload, so each run zeroes them.
-        cntRaodPatch = 0;
+        cntRoadPatch = 0;
         cntEnvObjects = 0;
         totalTrafficVehicles = 0;
         if (carselection.selectedEnv == "bridge")
@@ -217,7 +217,7 @@ public class createtrack : MonoBehaviour
             trackPatch[trackCount].transform.position = new Vector3(0, trackYPos, -Addroad);
             trackCount++;
             Addroad += 516;
-            cntRaodPatch++;
+            cntRoadPatch++;
         }
         else
             trackCount = 0;

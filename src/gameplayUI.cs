@@ -14,7 +14,7 @@ public class gameplayUI : MonoBehaviour
     /// Static, so its value survives a scene load.
     /// </summary>
     public static bool isGamePaused = false;
-    float speedBuster;
+    float speedBooster;
     AudioSource auBtnClick;
 
 
@@ -51,7 +51,7 @@ public class gameplayUI : MonoBehaviour
         levelClearedMenu = GameObject.Find("levelcleared");
         gameCompleted = GameObject.Find("gamecompleted");
 
-        speedBuster = float.Parse(CommonFunctions.getGameDictionaryData(carselection.selectedCar + "speedbuster"));
+        speedBooster = float.Parse(CommonFunctions.getGameDictionaryData(carselection.selectedCar + "speedbuster"));
 
         if (Screen.width >= 1000)
         {
@@ -113,14 +113,14 @@ public class gameplayUI : MonoBehaviour
                 if (carscript.isGameOver == true || carscript.isLevelCleared == true)
                     return;
                 isGamePaused = true;
-                CommonFunctions.PuaseAllSounds(true);
+                CommonFunctions.PauseAllSounds(true);
                 disabled.SetActiveRecursively(true);
                 iTween.MoveTo(pauseMenu, iTween.Hash("y", -91.5f, "time", 0.5f, "easetype", iTween.EaseType.easeOutElastic));
                 break;
 
             case "PResume":
 
-                CommonFunctions.PuaseAllSounds(false);
+                CommonFunctions.PauseAllSounds(false);
                 // Play resumes only when the slide-out ends. iTween then sends doResume to the
                 // object named scripts, so this component has to sit on it.
                 iTween.MoveTo(pauseMenu, iTween.Hash("y", -45f, "time", 0.5f, "easetype", iTween.EaseType.easeInElastic, "oncomplete", "doResume", "oncompletetarget", GameObject.Find("scripts")));
@@ -170,11 +170,11 @@ public class gameplayUI : MonoBehaviour
 
             case "speedupleft":
             case "speedupright":
-                // Boosts by speedBuster, then clamps. With max 100, speed 95 and boost 10, the
+                // Boosts by speedBooster, then clamps. With max 100, speed 95 and boost 10, the
                 // result of 105 is cut back to 100.
                 if (carscript.carSpeed <= carscript.carMaxSpeed)
                 {
-                    carscript.carSpeed += speedBuster;
+                    carscript.carSpeed += speedBooster;
                 }
 
                 if (carscript.carSpeed > carscript.carMaxSpeed)
