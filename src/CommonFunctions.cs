@@ -429,7 +429,7 @@ public class CommonFunctions : MonoBehaviour
         return gameDictionary [levelKey];
     }
     // Calculate Vehicle Position
-    public static float getVehiclePos( int rndVehicle)
+    public static float getVehiclePos( int lane)
     {
         // Stays 0 (road centre) when the lane index or the environment string does not match any
         // case below.
@@ -439,65 +439,65 @@ public class CommonFunctions : MonoBehaviour
         switch (carselection.selectedEnv)
         {
             case "bridge":
-                if (rndVehicle == 0)
+                if (lane == 0)
                 {
                     pos = CommonFunctions.BridgeCarPosition.Left;
-                } else if (rndVehicle == 1)
+                } else if (lane == 1)
                 {
                     pos = CommonFunctions.BridgeCarPosition.Right;
                 }
                 
                 break;
             case "city":
-                if (rndVehicle == 0)
+                if (lane == 0)
                 {
                     // City index order is inner left, outer left, inner right, outer right, not in
                     // left-to-right order.
                     pos = CommonFunctions.CityCarPosition.LI;
-                } else if (rndVehicle == 1)
+                } else if (lane == 1)
                 {
                     pos = CommonFunctions.CityCarPosition.LO;
-                } else if (rndVehicle == 2)
+                } else if (lane == 2)
                 {
                     pos = CommonFunctions.CityCarPosition.RI;
-                } else if (rndVehicle == 3)
+                } else if (lane == 3)
                 {
                     pos = CommonFunctions.CityCarPosition.RO;
                 }
                 
                 break;
             case "dry":
-                if (rndVehicle == 0)
+                if (lane == 0)
                 {
                     pos = CommonFunctions.DryCarPosition.Left;
-                } else if (rndVehicle == 1)
+                } else if (lane == 1)
                 {
                     pos = CommonFunctions.DryCarPosition.Right;
                 }
                 
                 break;
             case "snow":
-                if (rndVehicle == 0)
+                if (lane == 0)
                 {
                     pos = CommonFunctions.SnowCarPosition.Left;
-                } else if (rndVehicle == 1)
+                } else if (lane == 1)
                 {
                     pos = CommonFunctions.SnowCarPosition.Center;
-                } else if (rndVehicle == 2)
+                } else if (lane == 2)
                 {
                     pos = CommonFunctions.SnowCarPosition.Right;
                 }
                 
                 break;
             case "jungle":
-                if (rndVehicle == 0)
+                if (lane == 0)
                 {
                     // Jungle reuses the snow lane offsets.
                     pos = CommonFunctions.SnowCarPosition.Left;
-                } else if (rndVehicle == 1)
+                } else if (lane == 1)
                 {
                     pos = CommonFunctions.SnowCarPosition.Center;
-                } else if (rndVehicle == 2)
+                } else if (lane == 2)
                 {
                     pos = CommonFunctions.SnowCarPosition.Right;
                 }
@@ -764,13 +764,13 @@ public class CommonFunctions : MonoBehaviour
     /// <summary>
     /// Reports the score to leaderboard with global i.
     /// </summary>
-    /// <param name="_randomScore">_random score.</param>
-    public static void ReportLeaderboardWithGlobalID (int _randomScore)
+    /// <param name="_score">The score to report.</param>
+    public static void ReportLeaderboardWithGlobalID (int _score)
     {
-    NPBinding.GameServices.ReportScoreWithGlobalID(HighScoresId,_randomScore,(_success, _error)=>{
+    NPBinding.GameServices.ReportScoreWithGlobalID(HighScoresId,_score,(_success, _error)=>{
                 if (_success) {
                     Debug.Log ("Request to report score to leaderboard with GID finished successfully. = " + HighScoresId);
-                    Debug.Log ("New score. = " + _randomScore);
+                    Debug.Log ("New score. = " + _score);
                 }
                 else
                 {

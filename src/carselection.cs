@@ -57,10 +57,10 @@ public class carselection : MonoBehaviour
 		carCount = prevCar = currentCar = 0;
 		isDisabled = false;
 		GameObject.Find("totalpoints").GetComponentInChildren<TextMesh>().text = PlayerPrefs.GetInt("TotalScore").ToString();
-		foreach(ObserverCollider d in allColliders)
+		foreach(ObserverCollider iter_coll in allColliders)
 		{
-			d.TouchDown += new ObserverColliderTouchEventHandler(processButtonsDown);
-			d.TouchUp	+= new ObserverColliderTouchEventHandler(processButtonsUp);
+			iter_coll.TouchDown += new ObserverColliderTouchEventHandler(processButtonsDown);
+			iter_coll.TouchUp	+= new ObserverColliderTouchEventHandler(processButtonsUp);
 		}
 		
 		auBtnClick	= (GameObject.Find("sounds/buttonclick")). GetComponent(typeof(AudioSource)) as AudioSource;

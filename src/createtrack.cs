@@ -17,7 +17,7 @@ public class createtrack : MonoBehaviour
     public static int cntRoadPatch, cntEnvObjects, totalTrafficVehicles;
     int addTrafficVehicleInterval, trafficVehicleLoopMin, trafficVehicleLoopMax, addCollectibleInterval;
     int nextCar;
-    int Addroad = 1032;
+    int AddRoadDist = 1032;
     int AddEnvObjectDist = 100;
     int AddCollectibleDist = 800;
     float trackYPos;
@@ -99,7 +99,7 @@ public class createtrack : MonoBehaviour
                 };
                 break;
         }
-        InvokeRepeating("AddTrafficVehicle1", 10, addTrafficVehicleInterval);
+        InvokeRepeating("AddTrafficVehicles", 10, addTrafficVehicleInterval);
         InvokeRepeating("AddCollectibles", 10, addCollectibleInterval);
         InvokeRepeating("AirPlane", 25, 25);
     }
@@ -119,7 +119,7 @@ public class createtrack : MonoBehaviour
     {
         if (carscript.isGameOver == true || carscript.isLevelCleared == true)
         {
-            CancelInvoke("AddTrafficVehicle1");
+            CancelInvoke("AddTrafficVehicles");
             CancelInvoke("AddCollectibles");
             CancelInvoke("AirPlane");
         }
@@ -128,16 +128,16 @@ public class createtrack : MonoBehaviour
     void FixedUpdate()
     {
         // Checks one patch per step in array order, so the pool must be ordered as laid on the
-        // road. A passed patch jumps to -Addroad and the next target is 516 further: starting from
+        // road. A passed patch jumps to -AddRoadDist and the next target is 516 further: starting from
         // 1032, patches land at z -1032, -1548, -2064. After the last slot, one step only resets
         // trackCount.
         if (trackCount < trackPatch.Length)
         {
             if (trackPatch[trackCount].transform.position.z >= Camera.main.transform.position.z + 300)
             {
-                trackPatch[trackCount].transform.position = new Vector3(0, trackYPos, -Addroad);
+                trackPatch[trackCount].transform.position = new Vector3(0, trackYPos, -AddRoadDist);
                 trackCount++;
-                Addroad += 516;
+                AddRoadDist += 516;
             }
         }
         else
@@ -214,9 +214,9 @@ public class createtrack : MonoBehaviour
 
         if (trackCount < trackPatch.Length)
         {
-            trackPatch[trackCount].transform.position = new Vector3(0, trackYPos, -Addroad);
+            trackPatch[trackCount].transform.position = new Vector3(0, trackYPos, -AddRoadDist);
             trackCount++;
-            Addroad += 516;
+            AddRoadDist += 516;
             cntRoadPatch++;
         }
         else
@@ -241,7 +241,7 @@ public class createtrack : MonoBehaviour
     }
 
 
-    void AddTrafficVehicle1()
+    void AddTrafficVehicles()
     {
 
         int noOfCarsDisplaySide = 0;
