@@ -439,7 +439,7 @@ public class carscript : MonoBehaviour
    CommonFunctions.PlaySound(auLevelCleared);
    // Levels below 16 unlock the next level; level 16 and above keep level16 as the highest
    // unlocked.
-   if(CommonFunctions.getLevelNumber(levelselection.selectedLevel, 5)<16)
+   if(CommonFunctions.getLevelNumber(levelselection.selectedLevel, 5)<CommonFunctions.totalLevels)
    {
     PlayerPrefs.SetString("currentUnlockedLevel","level"+(CommonFunctions.getLevelNumber(levelselection.selectedLevel, 5)+1));
                 CommonFunctions.changeGameDictionary("level"+(CommonFunctions.getLevelNumber(levelselection.selectedLevel, 5)+1)+"_locked","no");
