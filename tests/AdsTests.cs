@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Job 16: CommonFunctions' public calls for ads and game services, through the stand-ins.</summary>
+/// <summary>CommonFunctions' public calls for ads and game services, through the stand-ins.</summary>
 public class AdsTests : Game
 {
     [Fact]

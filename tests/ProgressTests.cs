@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: progress is kept in PlayerPrefs, and so in the prefs file, across runs.</summary>
+/// <summary>Progress is kept in PlayerPrefs, and so in the prefs file, across runs.</summary>
 public class ProgressTests : Game
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10-14: the race on level1 (the city) with playercar00 (top speed 100), unless a test says otherwise.</summary>
+/// <summary>The race on level1 (the city) with playercar00 (top speed 100), unless a test says otherwise.</summary>
 public class RaceTests : Game
 {
     const string ToRace = ToCars + "\ntap playercar00";

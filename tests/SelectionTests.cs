@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Jobs 1-9: the splash, level selection, car selection and the way to the race.</summary>
+/// <summary>The splash, level selection, car selection and the way to the race.</summary>
 public class SelectionTests : Game
 {
     [Fact]
